@@ -78,7 +78,7 @@ namespace WCFServiceSample
             try
             {
                 using (WebClient client = new WebClient())
-                using (client.OpenRead("http://www.google.com"))
+                using (client.OpenRead(System.Configuration.ConfigurationManager.AppSettings["InternetCheckAddress"]))
                 {
                     return true;
                 }
@@ -117,9 +117,9 @@ namespace WCFServiceSample
                       , 1, 1);
                     if (messages != null)
                     {
-                        strMessageText = messages[0].Content.ToString();
-                        strFromNumber = messages[0].Sender.ToString();
-                        strReceived = messages[0].ActionDateTime.ToString();
+                        strMessageText = messages[0].MessageContent.ToString();
+                        strFromNumber = messages[0].FromNumber.ToString();
+                        strReceived = messages[0].PersianDateTime.ToString();
                     }
                     else
                     {
@@ -251,7 +251,7 @@ namespace WCFServiceSample
                             string strID = "";
                             strID = (M_SiID += 1).ToString();
                             dt = p.select("insert into Sent_Item (ID,CustomerID,Mobile_Number,Message,Sent_Number_Try,Send_Status,Sms_Index,Send_Date,Delivery_Status,Auto_Send) values("
-                              + strID + ",'" + dt_High.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_High.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + Globals.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,2)");
+                              + strID + ",'" + dt_High.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_High.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,2)");
 
                             dt = p.select("delete Outbox_High_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "'");
                         }
@@ -268,7 +268,7 @@ namespace WCFServiceSample
                     #region Low
 
                     int M_SiID;
-                    int iSiCount = dt_SMS.Rows.Count;
+                    int iSiCount = p.select("Select * From Sent_Item").Rows.Count;
                     M_SiID = 0;
                     if (iSiCount > 0)
                     {
@@ -297,7 +297,7 @@ namespace WCFServiceSample
                             string strID = "";
                             strID = (M_SiID += 1).ToString();
                             dt = p.select("insert into Sent_Item (ID,CustomerID,Mobile_Number,Message,Sent_Number_Try,Send_Status,Sms_Index,Send_Date,Delivery_Status,Auto_Send) values("
-                              + strID + ",'" + dt_Low.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_Low.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + Globals.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,1)");
+                              + strID + ",'" + dt_Low.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_Low.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,1)");
 
                             dt = p.select("delete Outbox_Low_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "'");
                         }
@@ -314,7 +314,7 @@ namespace WCFServiceSample
                     #region Normal
 
                     int M_SiID;
-                    int iSiCount = dt_SMS.Rows.Count;
+                    int iSiCount = p.select("Select * From Sent_Item").Rows.Count;
                     M_SiID = 0;
                     if (iSiCount > 0)
                     {
@@ -343,7 +343,7 @@ namespace WCFServiceSample
                         {
                             strID = (M_SiID += 1).ToString();
                             dt = p.select("insert into Sent_Item (ID,CustomerID,Mobile_Number,Message,Sent_Number_Try,Send_Status,Sms_Index,Send_Date,Delivery_Status,Auto_Send) values("
-                                    + strID + ",'" + dt_Normal.Rows[ii]["CustomerID"].ToString().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_Normal.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + Globals.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,0)");
+                                    + strID + ",'" + dt_Normal.Rows[ii]["CustomerID"].ToString().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_Normal.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,0)");
 
                             dt = p.select("delete Outbox_Normal_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "'");
                         }

@@ -155,10 +155,12 @@ namespace WCFServiceSample
             return DataTB;
         }
         //-----------
-        public void exec(string commandExec)
+        public void exec(string commandExec, params SqlParameter[] parameters)
         {
             SqlCom.Connection = SqlCon;
             SqlCom.CommandText = commandExec;
+            SqlCom.Parameters.Clear();
+            SqlCom.Parameters.AddRange(parameters);
             // Unlike select, ExecuteNonQuery needs the connection already open.
             SqlCom.ExecuteNonQuery();
         }

@@ -243,4 +243,22 @@ namespace WCFServiceSample.ServiceReference1 {
         [System.ServiceModel.OperationContractAttribute(Action="http://tempuri.org/ISendService/GetSenderNumbers", ReplyAction="http://tempuri.org/ISendService/GetSenderNumbersResponse")]
         string GetSenderNumbers(string userName, string password);
     }
+    
+    [System.Diagnostics.DebuggerStepThroughAttribute()]
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
+    public partial class SendServiceClient : System.ServiceModel.ClientBase<WCFServiceSample.ServiceReference1.ISendService> {
+        
+        public SendServiceClient() {
+            // Under Mono, a reply that comes right after the panel's "100 Continue" is now and then lost.
+            System.Net.ServicePointManager.FindServicePoint(this.Endpoint.Address.Uri).Expect100Continue = false;
+        }
+        
+        public int SendSMS(string userName, string password, string fromNumber, string[] toNumbers, string messageContent, bool isFlash, ref long[] recId, ref byte[] status) {
+            return base.Channel.SendSMS(userName, password, fromNumber, toNumbers, messageContent, isFlash, ref recId, ref status);
+        }
+        
+        public WCFServiceSample.ServiceReference1.MessageInfo[] GetMessages(string userName, string password, int messageType, string[] fromNumbers, int index, int count) {
+            return base.Channel.GetMessages(userName, password, messageType, fromNumbers, index, count);
+        }
+    }
 }
