@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Diagnostics;
@@ -72,7 +73,7 @@ namespace Tests
             Incoming = Path.Combine(folder, "incoming" + processes.Count + ".txt");
             lock (panelOutput) panelOutput.Clear();
             string config = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory).Parent.Name;
-            panel = Start("mono", Path.Combine(Root, "stubs/SmsPanel/bin", config, "net48/SmsPanel.exe"), address, PanelUser, PanelPassword, PanelNumber, Incoming);
+            panel = Start("mono", Path.Combine(Root, "stubs/SmsPanel/bin", config, "net48/SmsPanel.exe"), address, PanelUser, PanelPassword, PanelNumber, Incoming, ConfigurationManager.AppSettings["InternetCheckAddress"]);
             Wait(() => PanelPrinted("SMS panel stand-in at"), "the SMS panel stand-in did not start");
         }
 

@@ -249,8 +249,12 @@ namespace WCFServiceSample.ServiceReference1 {
     public partial class SendServiceClient : System.ServiceModel.ClientBase<WCFServiceSample.ServiceReference1.ISendService> {
         
         public SendServiceClient() {
-            // Under Mono, a reply that comes right after the panel's "100 Continue" is now and then lost.
+            // Under Mono, the panel's reply is now and then lost when it follows a "100 Continue" or
+            // comes on a kept-alive connection: each call sends at once, on a new connection.
             System.Net.ServicePointManager.FindServicePoint(this.Endpoint.Address.Uri).Expect100Continue = false;
+            System.ServiceModel.Channels.CustomBinding binding = new System.ServiceModel.Channels.CustomBinding(this.Endpoint.Binding);
+            binding.Elements.Find<System.ServiceModel.Channels.HttpTransportBindingElement>().KeepAliveEnabled = false;
+            this.Endpoint.Binding = binding;
         }
         
         public int SendSMS(string userName, string password, string fromNumber, string[] toNumbers, string messageContent, bool isFlash, ref long[] recId, ref byte[] status) {

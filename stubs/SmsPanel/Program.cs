@@ -1,7 +1,7 @@
 // Stand-in for the SMS panel's web service: hosts ISendService (basicHttpBinding) for one
 // panel account. SendSMS records and prints each message it accepts; GetMessages hands out
 // the unread lines of a text file of incoming messages, one "sender|text" a line.
-// Usage: SmsPanel.exe ADDRESS USER PASSWORD SENDER_NUMBER INCOMING_FILE
+// Usage: SmsPanel.exe ADDRESS USER PASSWORD SENDER_NUMBER INCOMING_FILE CHECK_ADDRESS
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -77,9 +77,14 @@ namespace SmsPanel
         static void Main(string[] args)
         {
             Console.OutputEncoding = new UTF8Encoding(false);
-            ServiceHost host = new ServiceHost(new SendService(args[1], args[2], args[3], args[4]), new Uri(args[0]));
-            host.AddServiceEndpoint(typeof(ISendService), new BasicHttpBinding(), "");
-            host.Open();
+            SendService service = new SendService(args[1], args[2], args[3], args[4]);
+            // The panel, and on its own port a page for the program's internet check.
+            foreach (string address in new[] { args[0], args[5] })
+            {
+                ServiceHost host = new ServiceHost(service, new Uri(address));
+                host.AddServiceEndpoint(typeof(ISendService), new BasicHttpBinding(), "");
+                host.Open();
+            }
             Console.WriteLine("SMS panel stand-in at " + args[0]);
             Thread.Sleep(Timeout.Infinite);
         }
