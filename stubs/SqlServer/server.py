@@ -163,15 +163,13 @@ class Session:
         raise ValueError('parameter type 0x%02x is not served' % kind)
 
     def execute(self, batch, params):
-        statements, part = [], ''
+        pieces, part = [], ''
         for piece in batch.split(';'):
             part += piece + ';'
             if sqlite3.complete_statement(part):
-                if part.strip(' \t\r\n;'):
-                    statements.append(part.strip(' \t\r\n;'))
+                pieces.append(part)
                 part = ''
-        if part.strip(' \t\r\n;'):
-            statements.append(part.strip(' \t\r\n;'))
+        statements = [s.strip(' \t\r\n;') for s in pieces + [part] if s.strip(' \t\r\n;')]
         out = b''
         for n, sql in enumerate(statements):
             more = DONE_MORE if n < len(statements) - 1 else 0
