@@ -143,7 +143,7 @@ namespace WCFServiceSample
                     int iCount = dtOutbox.Rows.Count;
                     if (iCount > 0)
                     {
-                        dt = p.select("Select ID From Inbox Where ID=" + iCount.ToString());
+                        dt = p.select("Select Max(ID) As ID From Inbox");
                         lID = (int)dt.Rows[0]["ID"];
                     }
 
@@ -224,7 +224,7 @@ namespace WCFServiceSample
                     M_SiID = 0;
                     if (iSiCount > 0)
                     {
-                        dt = p.select("Select ID From Sent_Item Where ID=" + iSiCount.ToString());
+                        dt = p.select("Select Max(ID) As ID From Sent_Item");
                         M_SiID = (int)dt.Rows[0]["ID"];
                     }
                     _Run = false;
@@ -253,7 +253,7 @@ namespace WCFServiceSample
                             dt = p.select("insert into Sent_Item (ID,CustomerID,Mobile_Number,Message,Sent_Number_Try,Send_Status,Sms_Index,Send_Date,Delivery_Status,Auto_Send) values("
                               + strID + ",'" + dt_High.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_High.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,2)");
 
-                            dt = p.select("delete Outbox_High_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "'");
+                            p.exec("delete Outbox_High_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "' And Message=@Message", new SqlParameter("@Message", dt_High.Rows[ii]["Message"]));
                         }
 
                         System.Threading.Thread.Sleep(2000);
@@ -272,7 +272,7 @@ namespace WCFServiceSample
                     M_SiID = 0;
                     if (iSiCount > 0)
                     {
-                        dt = p.select("Select ID From Sent_Item Where ID=" + iSiCount.ToString());
+                        dt = p.select("Select Max(ID) As ID From Sent_Item");
                         M_SiID = (int)dt.Rows[0]["ID"];
                     }
                     _Run = false;
@@ -299,7 +299,7 @@ namespace WCFServiceSample
                             dt = p.select("insert into Sent_Item (ID,CustomerID,Mobile_Number,Message,Sent_Number_Try,Send_Status,Sms_Index,Send_Date,Delivery_Status,Auto_Send) values("
                               + strID + ",'" + dt_Low.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_Low.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,1)");
 
-                            dt = p.select("delete Outbox_Low_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "'");
+                            p.exec("delete Outbox_Low_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "' And Message=@Message", new SqlParameter("@Message", dt_Low.Rows[ii]["Message"]));
                         }
                         System.Threading.Thread.Sleep(2000);
                     }
@@ -318,7 +318,7 @@ namespace WCFServiceSample
                     M_SiID = 0;
                     if (iSiCount > 0)
                     {
-                        dt_SentItemMax = p.select("Select ID From Sent_Item Where ID=" + iSiCount.ToString());
+                        dt_SentItemMax = p.select("Select Max(ID) As ID From Sent_Item");
                         M_SiID = (int)dt_SentItemMax.Rows[0]["ID"];
                     }
                     string strID = "";
@@ -345,7 +345,7 @@ namespace WCFServiceSample
                             dt = p.select("insert into Sent_Item (ID,CustomerID,Mobile_Number,Message,Sent_Number_Try,Send_Status,Sms_Index,Send_Date,Delivery_Status,Auto_Send) values("
                                     + strID + ",'" + dt_Normal.Rows[ii]["CustomerID"].ToString().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_Normal.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,0)");
 
-                            dt = p.select("delete Outbox_Normal_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "'");
+                            p.exec("delete Outbox_Normal_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "' And Message=@Message", new SqlParameter("@Message", dt_Normal.Rows[ii]["Message"]));
                         }
                         System.Threading.Thread.Sleep(2000);
                     }
@@ -382,12 +382,12 @@ namespace WCFServiceSample
                 {
                     StreamReader File = new StreamReader(Application.StartupPath + @"\ServerName.txt", Encoding.UTF8);
                     MyCommandLine = File.ReadToEnd();
+                    File.Close();
                     MyCommandLine = MyCommandLine.Replace("\r", "").Replace("\n", "").Replace("\t", "");
 
                     Main_Console.strServerName = MyCommandLine.Substring(0, MyCommandLine.IndexOf("|"));
                     Main_Console.strUser = MyCommandLine.Substring(MyCommandLine.IndexOf("|") + 1, MyCommandLine.LastIndexOf("|") - MyCommandLine.IndexOf("|") - 1);
                     Main_Console.strPass = MyCommandLine.Substring(MyCommandLine.LastIndexOf("|") + 1);
-                    File.Close();
                 }
 
                 catch

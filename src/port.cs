@@ -59,11 +59,11 @@ namespace WCFServiceSample
         {
             try
             {
-                // Only when both user and password are empty is no login put in the string; a
-                // non-empty value in either one switches to the user and password form.
+                // Only when both user and password are empty does it log in with Windows
+                // authentication; a non-empty value in either one switches to the user and password form.
                 if (Main_Console.strUser == "" && Main_Console.strPass == "")
                 {
-                    SqlCon.ConnectionString = "Data Source=" + Main_Console.strServerName + ";Initial Catalog=master;Integrated Security=False";
+                    SqlCon.ConnectionString = "Data Source=" + Main_Console.strServerName + ";Initial Catalog=master;Integrated Security=True";
                 }
                 else
                 {
@@ -84,7 +84,7 @@ namespace WCFServiceSample
             {
                 if (Main_Console.strUser == "" && Main_Console.strPass == "")
                 {
-                    SqlCon.ConnectionString = "Data Source=" + Main_Console.strServerName + ";Initial Catalog=ts_sms;Integrated Security=False";
+                    SqlCon.ConnectionString = "Data Source=" + Main_Console.strServerName + ";Initial Catalog=ts_sms;Integrated Security=True";
                 }
                 else
                 {
@@ -103,7 +103,7 @@ namespace WCFServiceSample
             {
                 if (Main_Console.strUser == "" && Main_Console.strPass == "")
                 {
-                    SqlCon.ConnectionString = "Data Source=" + Main_Console.strServerName + ";Initial Catalog=SysCompany" + ";Integrated Security=False";
+                    SqlCon.ConnectionString = "Data Source=" + Main_Console.strServerName + ";Initial Catalog=SysCompany" + ";Integrated Security=True";
                 }
                 else
                 {
@@ -124,7 +124,7 @@ namespace WCFServiceSample
                 {
                     // Opens whichever database name is stored on Main_Console, not the one held by
                     // this instance.
-                    SqlCon.ConnectionString = "Data Source=" + Main_Console.strServerName + ";Initial Catalog=" + Main_Console.strDataBaseName + ";Integrated Security=False";
+                    SqlCon.ConnectionString = "Data Source=" + Main_Console.strServerName + ";Initial Catalog=" + Main_Console.strDataBaseName + ";Integrated Security=True";
                 }
                 else
                 {

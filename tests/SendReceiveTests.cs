@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using WCFServiceSample;
 using Xunit;
 
@@ -69,9 +70,11 @@ namespace Tests
             Assert.All(sent, r => Assert.StartsWith(Today() + " ", (string)r["Send_Date"]));
             Assert.Equal(0, Count("Outbox_High_Auto") + Count("Outbox_Low_Auto") + Count("Outbox_Normal_Auto"));
 
+            // The oldest logged message is deleted: numbering goes on after the highest ID.
+            StandIns.Exec("delete from Sent_Item Where ID=1");
             Queue("Outbox_Low_Auto", "09120000005", "پیام بعدی");
             Tick();
-            Assert.Equal(new[] { 1, 2, 3, 4, 5 }, StandIns.Select("Select ID From Sent_Item").Rows.Cast<DataRow>().Select(r => (int)r["ID"]).OrderBy(id => id));
+            Assert.Equal(new[] { 2, 3, 4, 5 }, StandIns.Select("Select ID From Sent_Item").Rows.Cast<DataRow>().Select(r => (int)r["ID"]).OrderBy(id => id));
             Assert.Equal(0, Count("Outbox_Low_Auto"));
         }
 
@@ -97,6 +100,21 @@ namespace Tests
             Assert.Equal(0, Count("Sent_Item"));
             Assert.Equal(1, Count("Outbox_Normal_Auto"));
             Assert.False(standIns.PanelPrinted("sent 09120000006"));
+
+            // A second message to the same number stays queued when the panel goes away after the first.
+            Queue("Outbox_Normal_Auto", "09120000006", "پیام دوم");
+            var stop = Task.Run(() => { StandIns.Wait(() => Count("Sent_Item") == 1, "the first message was not logged"); standIns.StopPanel(); });
+            try
+            {
+                Tick();
+                stop.Wait();
+            }
+            finally
+            {
+                standIns.StartPanel();
+            }
+            Assert.Equal(1, Count("Sent_Item"));
+            Assert.Equal("پیام دوم", StandIns.Select("Select * From Outbox_Normal_Auto").Rows.Cast<DataRow>().Single()["Message"]);
         }
 
         [Fact]
@@ -117,6 +135,12 @@ namespace Tests
             Account(StandIns.PanelPassword, 1);
             Main_Console.Receive_SMS();
             Assert.Equal(2, Count("Inbox"));
+
+            // After the first row is deleted the next message takes the ID after the highest.
+            StandIns.Exec("delete from Inbox Where ID=1");
+            File.AppendAllLines(standIns.Incoming, new[] { "09124444444|پیام پس از حذف" }, Encoding.UTF8);
+            Main_Console.Receive_SMS();
+            Assert.Equal(new[] { 2, 3 }, StandIns.Select("Select ID From Inbox").Rows.Cast<DataRow>().Select(r => (int)r["ID"]).OrderBy(id => id));
         }
     }
 }

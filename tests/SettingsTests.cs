@@ -25,7 +25,7 @@ namespace Tests
             var shown = standIns.Deploy(server, false, true);
 
             Assert.Equal(new[] { "ایجاد و استقرار دیتابیس انجام شد" }, shown);
-            Assert.Equal(server + "||", File.ReadAllText(StandIns.ServerNameFile));
+            Assert.Equal(StandIns.Line(server), File.ReadAllText(StandIns.ServerNameFile));
             var p = new port();
             p.connect1();
             Assert.Equal(1, p.select("Select * From master..sysdatabases where Name Like 'TS_SMS'").Rows.Count);
@@ -40,7 +40,7 @@ namespace Tests
         [Fact]
         public void Start_reads_the_server_checks_the_database_and_is_refused_by_the_lock()
         {
-            File.WriteAllText(StandIns.ServerNameFile, standIns.Server + "||");
+            File.WriteAllText(StandIns.ServerNameFile, StandIns.Line(standIns.Server));
             Main_Console._ServerOK = true;
             Main_Console._checked = false;
             Main_Console.blnDoExit = false;
@@ -53,7 +53,7 @@ namespace Tests
                 Assert.Contains("قفل", shown.Single());
             }
 
-            File.WriteAllText(StandIns.ServerNameFile, standIns.StartSqlServer() + "||");
+            File.WriteAllText(StandIns.ServerNameFile, StandIns.Line(standIns.StartSqlServer()));
             using (var console = new Main_Console())
             {
                 var shown = StandIns.Answering(() => StandIns.Call(console, "Main_Console_Load", console, System.EventArgs.Empty));
@@ -66,7 +66,7 @@ namespace Tests
         public void Saving_to_a_server_that_does_not_answer_shows_it_and_writes_nothing()
         {
             StandIns.Use(standIns.Server);
-            File.WriteAllText(StandIns.ServerNameFile, standIns.Server + "||");
+            File.WriteAllText(StandIns.ServerNameFile, StandIns.Line(standIns.Server));
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
             int closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
@@ -81,7 +81,7 @@ namespace Tests
             }
             StandIns.Use(standIns.Server);
             Assert.Equal(StandIns.PanelUser, StandIns.Select("Select * From Panel_Setting").Rows[0]["UserName"]);
-            Assert.Equal(standIns.Server + "||", File.ReadAllText(StandIns.ServerNameFile));
+            Assert.Equal(StandIns.Line(standIns.Server), File.ReadAllText(StandIns.ServerNameFile));
         }
     }
 }

@@ -28,6 +28,8 @@ namespace Tests
     public class StandIns : IDisposable
     {
         public const string PanelUser = "alfa", PanelPassword = "secret", PanelNumber = "30001234";
+        // A SQL Server login: with no user the program logs in with Windows authentication.
+        public const string SqlUser = "sms", SqlPassword = "sql-secret";
         public static readonly string ServerNameFile = Path.Combine(Application.StartupPath, "ServerName.txt");
         static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
         readonly string folder = Path.Combine(Path.GetTempPath(), "ts_sms_tests_" + Guid.NewGuid().ToString("N"));
@@ -120,8 +122,8 @@ namespace Tests
             {
                 settings.Show();
                 Set(settings, "txtServer", server);
-                Set(settings, "txtUser", "");
-                Set(settings, "txtPass", "");
+                Set(settings, "txtUser", SqlUser);
+                Set(settings, "txtPass", SqlPassword);
                 var shown = Answering(() => Click(settings, "btnCreate"));
                 Set(settings, "txtPanelUser", PanelUser);
                 Set(settings, "txtPanelPass", PanelPassword);
@@ -166,9 +168,12 @@ namespace Tests
         public static void Use(string server)
         {
             Main_Console.strServerName = server;
-            Main_Console.strUser = "";
-            Main_Console.strPass = "";
+            Main_Console.strUser = SqlUser;
+            Main_Console.strPass = SqlPassword;
         }
+
+        // The line of ServerName.txt for a server, in the form the Settings window writes.
+        public static string Line(string server) => server + "|" + SqlUser + "|" + SqlPassword;
 
         public static DataTable Select(string sql)
         {
