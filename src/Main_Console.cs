@@ -431,7 +431,7 @@ namespace WCFServiceSample
                         p.disconnect();
                         FrmSettings.TopMost = false;
                         form_Message frm_Msg = new form_Message();
-                        frm_Msg.MFP = "دیتابیس وجود ندارد ، مشخصات سرور را وارد و کلید ایجاد و استقرار را کلیک نمایید";
+                        frm_Msg.MessageText = "دیتابیس وجود ندارد ، مشخصات سرور را وارد و کلید ایجاد و استقرار را کلیک نمایید";
                         frm_Msg.ShowDialog();
                     }
                 }
@@ -460,7 +460,7 @@ namespace WCFServiceSample
                         FrmSettings.TopMost = false;
 
                         form_Message frm_Msg = new form_Message();
-                        frm_Msg.MFP = "قفل سخت افزاری پیدا نشد.\nقفل سخت افزاری و نرم افزار قفل را بازدید فرمایید.";
+                        frm_Msg.MessageText = "قفل سخت افزاری پیدا نشد.\nقفل سخت افزاری و نرم افزار قفل را بازدید فرمایید.";
                         frm_Msg.ShowDialog();
                         if (frm_Msg._Exit)
                         {
@@ -478,7 +478,7 @@ namespace WCFServiceSample
                     FrmSettings.TopMost = false;
 
                     form_Message frm_Msg = new form_Message();
-                    frm_Msg.MFP = "مشخصات قفل با اطلاعات تنظیم پیام کوتاه یکسان نیست\nلطفا مشخصات فوق را بررسی نمایید";
+                    frm_Msg.MessageText = "مشخصات قفل با اطلاعات تنظیم پیام کوتاه یکسان نیست\nلطفا مشخصات فوق را بررسی نمایید";
                     frm_Msg.ShowDialog();
                     if (frm_Msg._Exit)
                     {
@@ -519,7 +519,7 @@ namespace WCFServiceSample
             catch (Exception Ex)
             {
                 form_Message frm_Msg = new form_Message();
-                frm_Msg.MFP = "خطا در خواندن فایلها , دیتابیس را حذف و برنامه را اجرا نمایید.";
+                frm_Msg.MessageText = "خطا در خواندن فایلها , دیتابیس را حذف و برنامه را اجرا نمایید.";
                 frm_Msg.ShowDialog();
 
                 notifyIcon.BalloonTipIcon = ToolTipIcon.Info;
@@ -542,7 +542,7 @@ namespace WCFServiceSample
                 ToolStripMenuItem oTSMI = (ToolStripMenuItem)sender;
                 FrmSettings.TopMost = false;
                 form_YesNo frm_YN = new form_YesNo();
-                frm_YN.MFP = "آيا از برنامه پيام كوتاه خارج ميشويد ؟";
+                frm_YN.MessageText = "آيا از برنامه پيام كوتاه خارج ميشويد ؟";
                 frm_YN.ShowDialog();
                 if (frm_YN._Exit)
                 {

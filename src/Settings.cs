@@ -107,7 +107,7 @@ namespace WCFServiceSample
         {
             this.TopMost = false;
             form_Message frm_Msg = new form_Message();
-            frm_Msg.MFP = strMessage;
+            frm_Msg.MessageText = strMessage;
             frm_Msg.ShowDialog();
             this.TopMost = true;
         }

@@ -12,7 +12,7 @@ namespace WCFServiceSample
             InitializeComponent();
         }
 
-        public string MFP
+        public string MessageText
         {
             get { return lblMessage.Text; }
             set { lblMessage.Text = value; }

@@ -154,7 +154,7 @@ namespace Tests
                 {
                     foreach (var message in Application.OpenForms.OfType<form_Message>().Where(f => f.Visible).ToList())
                     {
-                        shown.Add(message.MFP);
+                        shown.Add(message.MessageText);
                         (message is form_YesNo && !yes ? message.CancelButton : message.AcceptButton).PerformClick();
                     }
                 };
