@@ -94,16 +94,16 @@ namespace WCFServiceSample
             WCFServiceSample.ServiceReference1.SendServiceClient service = new WCFServiceSample.ServiceReference1.SendServiceClient();
             DataTable dt_Panel = new DataTable();
             DataTable dt = new DataTable();
-            DataTable dtOutbox = new DataTable();
+            DataTable dtInbox = new DataTable();
             p.connect2();
-            dtOutbox = p.select("Select * From Inbox");
+            dtInbox = p.select("Select * From Inbox");
             dt_Panel = p.select("Select *,cast(Password as Char(50)) as Pas From Panel_Setting");
 
             if ((int)dt_Panel.Rows[0]["Receive"] == 1)
             {
 
                 int lID;
-                string strToNumber, strFromNumber, strMessageText, strReceived;
+                string strFromNumber, strMessageText, strReceived;
                 strReceived = "";
                 strMessageText = "";
                 _Run = false;
@@ -140,25 +140,15 @@ namespace WCFServiceSample
                 if (strMessageText.Length > 5 && strFromNumber.Length == 11)
                 {
                     lID = 0;
-                    int iCount = dtOutbox.Rows.Count;
-                    if (iCount > 0)
+                    if (dtInbox.Rows.Count > 0)
                     {
                         dt = p.select("Select Max(ID) As ID From Inbox");
                         lID = (int)dt.Rows[0]["ID"];
                     }
 
-                    strReceived = strReceived.ToString();
-                    strFromNumber = strFromNumber.ToString();
-                    string strDateSh = strReceived;
-                    string strMobile = strFromNumber;
-                    string strRecievedDate = strDateSh;
-                    string strMessage = strMessageText;
-
-                    string Receive_ID = "";
                     lID += 1;
-                    Receive_ID = lID.ToString();
                     dt = p.select("insert into Inbox (ID,Mobile_Number,Receive_Date,Message_Text) values("
-                   + Receive_ID + ",'" + strMobile.Replace("'", "''") + "','" + strRecievedDate.Replace("'", "''") + "','" + strMessage.Replace("۰", "0").Replace("۱", "1").Replace("۲", "2").Replace("۳", "3").Replace("۴", "4").Replace("۵", "5").Replace("۶", "6").Replace("۷", "7").Replace("۸", "8").Replace("۹", "9").Replace("'", "''") + "')");
+                   + lID + ",'" + strFromNumber.Replace("'", "''") + "','" + strReceived.Replace("'", "''") + "','" + strMessageText.Replace("۰", "0").Replace("۱", "1").Replace("۲", "2").Replace("۳", "3").Replace("۴", "4").Replace("۵", "5").Replace("۶", "6").Replace("۷", "7").Replace("۸", "8").Replace("۹", "9").Replace("'", "''") + "')");
                 }
                 _Run = true;
             }
