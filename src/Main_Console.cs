@@ -173,7 +173,7 @@ namespace WCFServiceSample
 
             long[] OutboxlID = null;
             byte[] Status = null;
-            string Error_Text = "";
+            string strMessageText = "";
             string strMobile;
 
 
@@ -222,26 +222,24 @@ namespace WCFServiceSample
                     {
                         OutboxlID = null;
                         Status = null;
-                        Error_Text = dt_High.Rows[ii]["Message"].ToString().Trim();
+                        strMessageText = dt_High.Rows[ii]["Message"].ToString().Trim();
                         strMobile = dt_High.Rows[ii]["Mobile_Number"].ToString();
                         strMobile = strMobile.Trim();
-                        string[] arrreceptor = new string[] { strMobile.Trim() };
 
                         SendSMSReturnType result = (SendSMSReturnType)service.SendSMS(
                             dt_Panel.Rows[0]["UserName"].ToString().Trim()
                             , dt_Panel.Rows[0]["Pas"].ToString().Replace("\0", "").Trim()
                             , dt_Panel.Rows[0]["SenderNo"].ToString().Trim()
-                            , arrreceptor
-                            , Error_Text
+                            , new[] { strMobile.Trim() }
+                            , strMessageText
                             , false, ref OutboxlID, ref Status);
 
 
                         if (result == SendSMSReturnType.SendWasSuccessful)
                         {
-                            string strID = "";
-                            strID = (M_SiID += 1).ToString();
+                            string strID = (M_SiID += 1).ToString();
                             dt = p.select("insert into Sent_Item (ID,CustomerID,Mobile_Number,Message,Sent_Number_Try,Send_Status,Sms_Index,Send_Date,Delivery_Status,Auto_Send) values("
-                              + strID + ",'" + dt_High.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_High.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,2)");
+                              + strID + ",'" + dt_High.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + strMessageText.Replace("'", "''") + "','" + dt_High.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,2)");
 
                             p.exec("delete Outbox_High_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "' And Message=@Message", new SqlParameter("@Message", dt_High.Rows[ii]["Message"]));
                         }
@@ -270,7 +268,7 @@ namespace WCFServiceSample
                     {
                         OutboxlID = null;
                         Status = null;
-                        Error_Text = dt_Low.Rows[ii]["Message"].ToString().Trim();
+                        strMessageText = dt_Low.Rows[ii]["Message"].ToString().Trim();
                         strMobile = dt_Low.Rows[ii]["Mobile_Number"].ToString();
                         strMobile = strMobile.Trim();
 
@@ -279,15 +277,14 @@ namespace WCFServiceSample
                           , dt_Panel.Rows[0]["Pas"].ToString().Replace("\0", "").Trim()
                           , dt_Panel.Rows[0]["SenderNo"].ToString().Trim()
                           , new[] { strMobile.Trim() }
-                          , Error_Text
+                          , strMessageText
                           , false, ref OutboxlID, ref Status);
 
                         if (result == SendSMSReturnType.SendWasSuccessful)
                         {
-                            string strID = "";
-                            strID = (M_SiID += 1).ToString();
+                            string strID = (M_SiID += 1).ToString();
                             dt = p.select("insert into Sent_Item (ID,CustomerID,Mobile_Number,Message,Sent_Number_Try,Send_Status,Sms_Index,Send_Date,Delivery_Status,Auto_Send) values("
-                              + strID + ",'" + dt_Low.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_Low.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,1)");
+                              + strID + ",'" + dt_Low.Rows[ii]["CustomerID"].ToString().Trim().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + strMessageText.Replace("'", "''") + "','" + dt_Low.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,1)");
 
                             p.exec("delete Outbox_Low_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "' And Message=@Message", new SqlParameter("@Message", dt_Low.Rows[ii]["Message"]));
                         }
@@ -317,7 +314,7 @@ namespace WCFServiceSample
                     {
                         OutboxlID = null;
                         Status = null;
-                        Error_Text = dt_Normal.Rows[ii]["Message"].ToString().Trim();
+                        strMessageText = dt_Normal.Rows[ii]["Message"].ToString().Trim();
                         strMobile = dt_Normal.Rows[ii]["Mobile_Number"].ToString();
                         strMobile = strMobile.Trim();
 
@@ -326,14 +323,14 @@ namespace WCFServiceSample
                             , dt_Panel.Rows[0]["Pas"].ToString().Replace("\0", "").Trim()
                             , dt_Panel.Rows[0]["SenderNo"].ToString().Trim()
                             , new[] { strMobile.Trim() }
-                            , Error_Text
+                            , strMessageText
                             , false, ref OutboxlID, ref Status);
 
                         if (result == SendSMSReturnType.SendWasSuccessful)
                         {
                             strID = (M_SiID += 1).ToString();
                             dt = p.select("insert into Sent_Item (ID,CustomerID,Mobile_Number,Message,Sent_Number_Try,Send_Status,Sms_Index,Send_Date,Delivery_Status,Auto_Send) values("
-                                    + strID + ",'" + dt_Normal.Rows[ii]["CustomerID"].ToString().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + Error_Text.Replace("'", "''") + "','" + dt_Normal.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,0)");
+                                    + strID + ",'" + dt_Normal.Rows[ii]["CustomerID"].ToString().Replace("'", "''") + "','" + strMobile.Replace("'", "''") + "','" + strMessageText.Replace("'", "''") + "','" + dt_Normal.Rows[ii]["Send_Number_Try"].ToString().Trim().Replace("'", "''") + "',1,1,'" + port.ConvertDate_MiToSh(DateTime.Now.Date.ToString()) + " " + DateTime.Now.ToLongTimeString() + "',0,0)");
 
                             p.exec("delete Outbox_Normal_Auto Where Mobile_Number='" + strMobile.Replace("'", "''") + "' And Message=@Message", new SqlParameter("@Message", dt_Normal.Rows[ii]["Message"]));
                         }
