@@ -353,28 +353,24 @@ namespace WCFServiceSample
             #region "Read Server Name"
             SqlConnection MyConnection = new SqlConnection();
             string MySourceConnection;
-            SqlCommand MyCommand = new SqlCommand();
-            string MyCommandLine = "";
-            string strSql = "";
+            string MyServerLine = "";
             Main_Console.strDataBaseName = "TS_SMS";
 
             try
             {
-                string[] arrreceptor = new string[1] { "" };
                 MyConnection = new SqlConnection();
-                MyCommand = new SqlCommand();
-                MyCommandLine = ".";
+                MyServerLine = ".";
 
                 try
                 {
                     StreamReader File = new StreamReader(Application.StartupPath + @"\ServerName.txt", Encoding.UTF8);
-                    MyCommandLine = File.ReadToEnd();
+                    MyServerLine = File.ReadToEnd();
                     File.Close();
-                    MyCommandLine = MyCommandLine.Replace("\r", "").Replace("\n", "").Replace("\t", "");
+                    MyServerLine = MyServerLine.Replace("\r", "").Replace("\n", "").Replace("\t", "");
 
-                    Main_Console.strServerName = MyCommandLine.Substring(0, MyCommandLine.IndexOf("|"));
-                    Main_Console.strUser = MyCommandLine.Substring(MyCommandLine.IndexOf("|") + 1, MyCommandLine.LastIndexOf("|") - MyCommandLine.IndexOf("|") - 1);
-                    Main_Console.strPass = MyCommandLine.Substring(MyCommandLine.LastIndexOf("|") + 1);
+                    Main_Console.strServerName = MyServerLine.Substring(0, MyServerLine.IndexOf("|"));
+                    Main_Console.strUser = MyServerLine.Substring(MyServerLine.IndexOf("|") + 1, MyServerLine.LastIndexOf("|") - MyServerLine.IndexOf("|") - 1);
+                    Main_Console.strPass = MyServerLine.Substring(MyServerLine.LastIndexOf("|") + 1);
                 }
 
                 catch
@@ -409,7 +405,6 @@ namespace WCFServiceSample
                 {
                     port p = new port();
                     DataTable dt_Database = new DataTable();
-                    DataTable dt = new DataTable();
                     p.connect1();
                     dt_Database = p.select("Select * From master..sysdatabases where Name Like 'TS_SMS'");
                     if (dt_Database.Rows.Count == 0)
@@ -526,7 +521,6 @@ namespace WCFServiceSample
         {
             try
             {
-                ToolStripMenuItem oTSMI = (ToolStripMenuItem)sender;
                 FrmSettings.TopMost = false;
                 form_YesNo frm_YN = new form_YesNo();
                 frm_YN.MessageText = "آيا از برنامه پيام كوتاه خارج ميشويد ؟";
@@ -547,7 +541,6 @@ namespace WCFServiceSample
         {
             try
             {
-                ToolStripMenuItem oTSMI = (ToolStripMenuItem)sender;
                 FrmSettings.Owner = this;
                 _Run = false;
                 FrmSettings.Show();
