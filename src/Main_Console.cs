@@ -510,7 +510,7 @@ namespace WCFServiceSample
             }
         }
 
-        private void notifyIcon1_MouseDoubleClick(object sender, MouseEventArgs e)
+        private void notifyIcon_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             FrmSettings.Owner = this;
             _Run = false;
