@@ -140,12 +140,12 @@ namespace WCFServiceSample
         {
             SqlCon.Close();
         }
-        public DataTable select(string commandSelelect)
+        public DataTable select(string commandSelect)
         {
             // Each call reuses the single shared command and connection, so the instance must be
             // connected first and is not meant for concurrent use.
             SqlCom.Connection = SqlCon;
-            SqlCom.CommandText = commandSelelect;
+            SqlCom.CommandText = commandSelect;
             SqlDataAdapter dc = new SqlDataAdapter();
             dc.SelectCommand = SqlCom;
             DataTable DataTB = new DataTable();
@@ -174,10 +174,10 @@ namespace WCFServiceSample
                 // Convert.ToDateTime parses with the current culture, so the accepted input format
                 // follows the machine's regional settings.
                 DateTime dateMi = Convert.ToDateTime(dateTime);
-                PersianCalendar ho = new PersianCalendar();
-                string sh_Year = ho.GetYear(dateMi).ToString();
-                string sh_Month = ho.GetMonth(dateMi).ToString();
-                string sh_Day = ho.GetDayOfMonth(dateMi).ToString();
+                PersianCalendar persianCalendar = new PersianCalendar();
+                string sh_Year = persianCalendar.GetYear(dateMi).ToString();
+                string sh_Month = persianCalendar.GetMonth(dateMi).ToString();
+                string sh_Day = persianCalendar.GetDayOfMonth(dateMi).ToString();
                 // Month and day are padded to two digits so the result always reads yyyy/MM/dd,
                 // the same shape ConvertDate_ShToMi reads back.
                 if (sh_Month.Length == 1) sh_Month = "0" + sh_Month;
@@ -192,7 +192,7 @@ namespace WCFServiceSample
 
         public static string ConvertDate_ShToMi(string date /*- '1392/04/17'*/)
         {
-            string str_TimeMi = ""; ;
+            string str_TimeMi = "";
 
             // Shorter input is returned as an empty string rather than parsed; the expected form
             // is year/month/day with a four-digit year, e.g. "1392/04/17".
