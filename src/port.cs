@@ -1,10 +1,6 @@
 using System;
-using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
-using System.ServiceModel;
-using System.ServiceModel.Description;
-using System.Windows.Forms;
 using System.Globalization;
 
 namespace WCFServiceSample
