@@ -43,6 +43,10 @@ namespace Tests
 
         public StandIns()
         {
+            // Under Mono, a form made outside a message loop, as the tests make them, leaves a
+            // synchronization context that now and then holds a web service reply back until the
+            // call times out. Inside Application.Run, where the program makes its forms, it does not.
+            WindowsFormsSynchronizationContext.AutoInstall = false;
             // The program reads its files beside the executable that runs it.
             string schema = Path.Combine(Application.StartupPath, "TS_SMS.sql");
             copiedSchema = !File.Exists(schema);
